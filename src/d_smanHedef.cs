@@ -28,8 +28,6 @@ public class düsmanHedef : MonoBehaviour
 
             RotateTowardsPlayer();
         }
-        // The speed raise only changes arabaHizi; velocity was already set in Start, so movement
-        // speed itself stays as it was.
         StartCoroutine(HizArtis());
 
     }
@@ -42,6 +40,8 @@ public class düsmanHedef : MonoBehaviour
             // Adds hizArtisMiktari every hizArtisSuresi seconds, e.g. 5 becomes 6 after 15 s and 7
             // after 30 s.
             arabaHizi += hizArtisMiktari;
+            Rigidbody2D rb = GetComponent<Rigidbody2D>();
+            rb.velocity = rb.velocity.normalized * arabaHizi;
             Debug.Log("Araba hızı arttı! Yeni hız: " + arabaHizi);
         }
     }
