@@ -69,14 +69,8 @@ public static class Oyun
     static void Main()
     {
         Baslat();
-        Input.axes["Horizontal"] = 1f;
-        Oyna(16);
-        Input.axes["Horizontal"] = -1f;
-        Oyna(16);
-        Input.axes["Horizontal"] = 0f;
-        Yaz("x = " + GameObject.FindWithTag("Player").transform.position.x);
         // Fires at a car every 1/4 s, with Space and the left button in turn.
-        for (int kare = 1; kare <= 20 * 64; kare++)
+        for (int kare = 1; kare <= 21 * 64; kare++)
         {
             GameObject araba = GameObject.FindWithTag("düsman");
             if (araba != null && kare % 16 == 0)
@@ -90,7 +84,9 @@ public static class Oyun
         Oyna(15 * 64);
         Yaz("oyun bitti");
         GameObject.FindWithTag("Player").GetComponent<OyuncuKontrol>().oyunSonuCanvas.GetComponent<Restart>().RestartGame();
-        Oyna(2 * 64);
-        Yaz("yeniden");
+        // Walks off, so the first car misses and lives to speed up.
+        Input.axes["Horizontal"] = 1f;
+        Oyna(17 * 64);
+        Yaz("yeniden, x = " + GameObject.FindWithTag("Player").transform.position.x);
     }
 }
