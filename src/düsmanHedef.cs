@@ -23,8 +23,8 @@ public class düsmanHedef : MonoBehaviour
         {
             // Velocity is set once here, so the car keeps heading toward where the player stood at
             // spawn.
-            Vector2 butun = (oyuncuTransform.position - transform.position).normalized;
-            rb.velocity = butun * arabaHizi;
+            Vector2 direction = (oyuncuTransform.position - transform.position).normalized;
+            rb.velocity = direction * arabaHizi;
 
             RotateTowardsPlayer();
         }
