@@ -21,7 +21,7 @@ public class düsmanHedef : MonoBehaviour
         Rigidbody2D rb = GetComponent<Rigidbody2D>();
         if (rb != null && oyuncuTransform != null)
         {
-            // Velocity is set once here, so the car keeps heading toward where the player stood at
+            // The heading is set once here, so the car keeps heading toward where the player stood at
             // spawn.
             Vector2 direction = (oyuncuTransform.position - transform.position).normalized;
             rb.velocity = direction * arabaHizi;
